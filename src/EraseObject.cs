@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// The hit count is static, so every eraser shares it; the parent hides once coutCheck distinct
+/// hits accumulate.
+/// </summary>
+public class EraseObject : MonoBehaviour {
+    public static int check;
+    public int coutCheck;
+    public string checkTag;
+    private GameObject obTrigger;
+	void Start () {
+        check = 0;
+	}
+	
+	void Update () {
+	
+	}
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.gameObject.tag == checkTag)
+        {
+            obTrigger = other.gameObject;
+            // A re-entry by an already hidden piece still counts, because only the renderer is
+            // turned off, not the collider.
+            renderer.enabled = false;
+            check++;
+            if(check == coutCheck)
+            {
+                check = 0;
+                transform.parent.gameObject.SetActive(false);
+            }
+        }
+    }
+}

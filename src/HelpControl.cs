@@ -1,0 +1,61 @@
+using UnityEngine;
+using Holoville.HOTween;
+/// <summary>
+/// Slides between the start and an offset of x, vertical when hoz is set, and repeats forever by
+/// restarting from OnComplete; non-drag hints pulse their scale instead.
+/// </summary>
+public class HelpControl : MonoBehaviour
+{
+
+    int a;
+    public bool drap;
+    public bool hoz;
+    public float x;
+    Vector3 save;
+    Vector3 end;
+    void Start()
+    {
+
+        a = 1;
+        save = transform.position;
+        end = save;
+        if (hoz)
+        {
+            end.y += x;
+        }
+        else
+        {
+            end.x += x;
+        }
+
+        HelpDrap();
+    }
+
+    void Update()
+    {
+
+        if (!drap)
+        {
+            Vector3 r = this.transform.localScale;
+            if (r.y >= 1.15f)
+            {
+                a = -1;
+            }
+            if (r.y <= 1f)
+            {
+                a = 1;
+            }
+            r.y += a * Time.deltaTime / 3;
+            r.x += a * Time.deltaTime / 3;
+            this.transform.localScale = r;
+        }
+    }
+
+    void HelpDrap()
+    {
+
+        TweenParms paras = new TweenParms().Prop("position", end).Ease(EaseType.Linear).Loops(2, LoopType.Yoyo).OnComplete(HelpDrap);
+        HOTween.To(transform, .75f, paras);
+    }
+
+}

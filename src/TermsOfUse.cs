@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class TermsOfUse : MonoBehaviour {
+	public bool ok;
+	public GameObject exitDialog;
+	public string url;
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+	void OnMouseUpAsButton()
+	{
+		// The ok button goes to "Intro"; the other button opens url.
+		if(ok)
+		{
+			Application.LoadLevel("Intro");
+		}
+		else
+		{
+			Application.OpenURL(url);
+		}
+	}
+}
