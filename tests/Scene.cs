@@ -1,0 +1,65 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The scripts share static state (PlayerPrefs, DrapController.indexCheck, MyAdsManager...).
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace GameTests
+{
+	/// <summary>Each test starts from an empty world and puts the real scripts together as a scene would.</summary>
+	public abstract class Scene
+	{
+		protected Scene ()
+		{
+			Host.Reset ();
+			DrapController.indexCheck = 0;
+			ActionControl.indexCheck = 0;
+			ImageController.check = 0;
+			EraseObject.check = 0;
+			ranxuong.check = 3;
+			MyAdsManager.interstitial = null;
+			foreach (string name in new[] { "bannerView", "numAdsShow" }) {
+				FieldInfo field = typeof(MyAdsManager).GetField (name, BindingFlags.Static | BindingFlags.NonPublic);
+				field.SetValue (null, name == "numAdsShow" ? (object)0 : null);
+			}
+		}
+
+		/// <summary>An active object with a sprite renderer and a trigger collider, as most of the game's have.</summary>
+		protected static GameObject Make (string name, string tag = "Untagged", GameObject parent = null)
+		{
+			GameObject g = new GameObject (name) { tag = tag };
+			g.AddComponent<SpriteRenderer> ();
+			g.AddComponent<Collider2D> ();
+			if (parent != null)
+				g.transform.parent = parent.transform;
+			return g;
+		}
+
+		protected static Camera MainCamera ()
+		{
+			return Make ("Main Camera", "MainCamera").AddComponent<Camera> ();
+		}
+
+		protected static AudioSource Source (GameObject g) { return g.AddComponent<AudioSource> (); }
+
+		/// <summary>Presses the object and moves the pointer to the point for one frame.</summary>
+		protected static void Drag (GameObject g, Vector3 to)
+		{
+			g.SendMessage ("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			Input.mousePosition = to;
+			Host.Frame ();
+		}
+
+		protected static void Release (GameObject g) { g.SendMessage ("OnMouseUp", SendMessageOptions.DontRequireReceiver); }
+
+		protected static void Near (Vector3 expected, Vector3 actual)
+		{
+			Assert.True (Math.Abs (expected.x - actual.x) < 0.01f && Math.Abs (expected.y - actual.y) < 0.01f
+				&& Math.Abs (expected.z - actual.z) < 0.01f, "expected " + expected + ", was " + actual);
+		}
+
+		protected static float Alpha (GameObject g) { return g.GetComponent<SpriteRenderer> ().color.a; }
+	}
+}
