@@ -79,8 +79,8 @@ public class MyAdsManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Shows only while numAdsShow is below 4 and the ad has finished loading; otherwise the call
-	/// does nothing.
+	/// Shows and counts the ad only while numAdsShow is below 4 and the ad has finished loading;
+	/// otherwise the call does nothing.
 	/// </summary>
 	public static void ShowInterStitial(){
 		
@@ -89,6 +89,7 @@ public class MyAdsManager : MonoBehaviour
 		
 		if(numAdsShow<4 && interstitial.IsLoaded()){
 			interstitial.Show();
+			numAdsShow++;
 		}
 	}
 	

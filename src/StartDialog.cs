@@ -36,8 +36,8 @@ public class StartDialog : MonoBehaviour {
 		// Pauses game time and audio while open; OnDisable must restore both.
 		Time.timeScale = 0;
 		AudioListener.pause=true;
-		TweenParms parms = new TweenParms().Prop("localPosition",Vector3.zero).Ease(EaseType.EaseOutBounce);
-		// Works while paused only if the tween ignores timeScale.
+		// The tween ignores timeScale, so it runs while paused.
+		TweenParms parms = new TweenParms().Prop("localPosition",Vector3.zero).Ease(EaseType.EaseOutBounce).UpdateType(UpdateType.TimeScaleIndependentUpdate);
 		HOTween.To(sub.transform,1,parms).ApplyCallback(CallbackType.OnComplete,EnableBox);
 	}
 	void EnableBox()

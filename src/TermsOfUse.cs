@@ -13,9 +13,10 @@ public class TermsOfUse : MonoBehaviour {
 	}
 	void OnMouseUpAsButton()
 	{
-		// The ok button goes to "Intro"; the other button opens url.
+		// The ok button remembers the acceptance and goes to "Intro"; the other button opens url.
 		if(ok)
 		{
+			PlayerPrefs.SetInt("CheckTermsOfUse",1);
 			Application.LoadLevel("Intro");
 		}
 		else

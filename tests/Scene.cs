@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -61,5 +67,56 @@ namespace GameTests
 		}
 
 		protected static float Alpha (GameObject g) { return g.GetComponent<SpriteRenderer> ().color.a; }
+
+		protected static bool BannerShown ()
+		{
+			return ((BannerView)typeof(MyAdsManager).GetField ("bannerView", BindingFlags.Static | BindingFlags.NonPublic).GetValue (null)).shown;
+		}
+
+		/// <summary>The "LoadAdsApp" object as the first scene has it, kept across levels.</summary>
+		protected static LoadRemotePolicy LoadAdsApp (string link = null, string endLink = null, string checkLink = null)
+		{
+			GameObject app = Make ("LoadAdsApp");
+			LoadRemotePolicy policy = app.AddComponent<LoadRemotePolicy> ();
+			policy.LinkServer = link;
+			policy.LinkServerForEnd = endLink;
+			app.AddComponent<TestConnect> ().LinkCheck = checkLink;
+			app.AddComponent<LoadXmlImage> ();
+			app.AddComponent<LoadAdsInApp> ();
+			return policy;
+		}
+
+		/// <summary>A web server on this machine answering each path with the text given for it.</summary>
+		protected sealed class Server : IDisposable
+		{
+			readonly HttpListener listener = new HttpListener ();
+			public readonly Dictionary<string, string> texts = new Dictionary<string, string> ();
+			public readonly string url;
+
+			public Server ()
+			{
+				TcpListener free = new TcpListener (IPAddress.Loopback, 0);
+				free.Start ();
+				url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+				free.Stop ();
+				listener.Prefixes.Add (url);
+				listener.Start ();
+				Task.Run (Serve);
+			}
+
+			async Task Serve ()
+			{
+				while (listener.IsListening) {
+					HttpListenerContext context = await listener.GetContextAsync ();
+					string text;
+					context.Response.StatusCode = texts.TryGetValue (context.Request.Url.AbsolutePath.TrimStart ('/'), out text) ? 200 : 404;
+					byte[] body = Encoding.UTF8.GetBytes (text ?? "");
+					context.Response.OutputStream.Write (body, 0, body.Length);
+					context.Response.Close ();
+				}
+			}
+
+			public void Dispose () { listener.Close (); }
+		}
 	}
 }
