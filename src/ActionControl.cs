@@ -205,7 +205,7 @@ public class ActionControl : MonoBehaviour {
 						source.Play ();
 				}
 				// Next giúp
-						Invoke ("NextHelpTmp", 5f);
+						Invoke ("NextHelp", 5f);
 		}
 	// Giúp drap
 	void HelpDrap () {

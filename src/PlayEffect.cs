@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Meant to spawn the effect once, the first time the object is inactive during Update.
+/// Spawns the effect once, the first time the object is turned off.
 /// </summary>
 public class PlayEffect : MonoBehaviour {
 	public GameObject effect;
@@ -13,12 +13,12 @@ public class PlayEffect : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(gameObject.activeSelf == false && check ==false)
+	}
+	void OnDisable(){
+		if(check ==false)
 		{
 			Instantiate(effect,transform.position,Quaternion.identity);
 			check = true;
 		}
-	}
-	void OnDisable(){
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Plays one random clip from the first eight and destroys itself after 2s.
+/// Plays one random clip from the first eight while sound is on, and destroys itself after 2s.
 /// </summary>
 public class UseSubMusic : MonoBehaviour
 {
@@ -14,7 +14,8 @@ public class UseSubMusic : MonoBehaviour
 		// Needs at least eight clips; Range(0, 8) returns 0 to 7.
 		audio.clip = clips [UnityEngine.Random.Range (0, 8)];
 		audio.loop = false;
-		audio.Play ();
+		if (PlayerPrefs.GetInt ("Sound") == 0)
+			audio.Play ();
 		Invoke ("Des", 2f);
 	}
 	

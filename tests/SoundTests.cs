@@ -31,5 +31,41 @@ namespace GameTests
 			Assert.Same (on, button.GetComponent<SpriteRenderer> ().sprite);
 			Assert.True (ui.source.isPlaying);
 		}
+
+		[Fact]
+		public void WhileSoundIsOffNoPlayerPlaysAndTheMusicPausesUntilItIsOn ()
+		{
+			GameObject music = Make ("Music");
+			SoundBackground background = music.AddComponent<SoundBackground> ();
+			background.source = Source (music);
+			Host.Frame ();
+			Assert.True (background.source.isPlaying);
+			PlayerPrefs.SetInt ("Sound", 1);
+			Host.Frame ();
+			Assert.False (background.source.isPlaying);
+
+			GameObject toy = Make ("Toy", "Toy");
+			AudioSource source = Source (toy);
+			PlaySoundController controller = toy.AddComponent<PlaySoundController> ();
+			controller.source = source;
+			controller.isNowPlay = true;
+			toy.AddComponent<PlaySoundOnTrigger> ().source = source;
+			toy.GetComponent<PlaySoundOnTrigger> ().checkTag = "Toy";
+			toy.AddComponent<PlaySourceOnActive> ().source = source;
+			SoundList list = toy.AddComponent<SoundList> ();
+			list.clips = new[] { new AudioClip () };
+			toy.AddComponent<UseSubMusic> ().clips = new AudioClip[8];
+			Host.Frame ();
+			controller.Play ();
+			Host.Touch (toy, Make ("Ball", "Toy"));
+			Random.seed = 1;
+			for (int i = 0; i < 20; i++)
+				list.PlayRandom ();
+			Assert.False (source.isPlaying);
+
+			PlayerPrefs.SetInt ("Sound", 0);
+			Host.Frame ();
+			Assert.True (background.source.isPlaying);
+		}
 	}
 }
