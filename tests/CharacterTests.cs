@@ -21,12 +21,11 @@ namespace GameTests
 		{
 			GameObject ui = Make ("UiDialog", "UiDialog");
 			for (int i = 0; i < 3; i++)
-				Make ("Line" + i, parent: ui).SetActive (false);
+				Make ("Line" + i, parent: ui, active: false);
 			UseObject chosen = Character ("Kid", new Vector3 (2, 3, 0));
 			chosen.tag = "Char";
 			chosen.chosePos = new Vector3 (0, -1, 0);
-			chosen.obOpen = Make ("Go");
-			chosen.obOpen.SetActive (false);
+			chosen.obOpen = Make ("Go", active: false);
 			chosen.obClose = new[] { Character ("Other1", Vector3.zero).gameObject, Character ("Other2", Vector3.zero).gameObject };
 			Host.Frame ();
 			chosen.ChoseChar ();
@@ -40,18 +39,17 @@ namespace GameTests
 			Temp temp = teacher.AddComponent<Temp> ();
 			temp.source = Source (teacher);
 			temp.timeDelay = 1;
-			temp.obStartHelp = Make ("Tool");
-			ButtonController tool = temp.obStartHelp.AddComponent<ButtonController> ();
+			temp.obStartHelp = Listener ("Tool");
 			Host.Frame ();
 			Host.Wait (1.1f);
 			Near (chosen.chosePos, chosen.transform.position);
-			Assert.Equal (1, chosen.GetComponent<Animator> ().GetInteger ("state"));
+			Assert.Equal (1, State (chosen));
 			Assert.True (temp.source.isPlaying);
-			Assert.False (tool.help);
+			Assert.False (Helped (temp.obStartHelp));
 			Host.Wait (2.1f);
-			Assert.True (tool.help);
+			Assert.True (Helped (temp.obStartHelp));
 			Near (new Vector3 (-5, 3, 0), chosen.transform.position);
-			Assert.Equal (0, chosen.GetComponent<Animator> ().GetInteger ("state"));
+			Assert.Equal (0, State (chosen));
 		}
 
 		[Fact]
@@ -80,8 +78,7 @@ namespace GameTests
 			kid.endPos = new Vector3 (1, 1, 0);
 			kid.endScale = new Vector3 (2, 2, 1);
 			CreateGameobject tub = Make ("Tub").AddComponent<CreateGameobject> ();
-			tub.item = Make ("Water");
-			tub.item.SetActive (false);
+			tub.item = Make ("Water", active: false);
 			tub.obHelp = Make ("Hand");
 			tub.charater = kid.gameObject;
 			CreateGameobject towel = Make ("Towel").AddComponent<CreateGameobject> ();
@@ -97,7 +94,7 @@ namespace GameTests
 			Host.Wait (1.1f);
 			Near (kid.endPos, kid.transform.position);
 			Near (kid.endScale, kid.transform.localScale);
-			towel.SendMessage ("IsHelp", SendMessageOptions.DontRequireReceiver);
+			Send (towel, "IsHelp");
 			Host.Wait (1.1f);
 			Near (Vector3.zero, kid.transform.position);
 			Near (Vector3.one, kid.transform.localScale);

@@ -19,8 +19,7 @@ namespace GameTests
 			tool.listBox = new[] { g.collider2D };
 			tool.obAction = new GameObject[0];
 			tool.obHelp = Make ("Hint");
-			tool.obNext = Make ("NextTool");
-			tool.obNext.AddComponent<ButtonController> ();
+			tool.obNext = Listener ("NextTool");
 			tool.obNext.SetActive (false);
 			tool.startHelp = true;
 			tool.beginHelp = new Vector3 (1, 0, 0);
@@ -33,11 +32,11 @@ namespace GameTests
 		static ItemControl Dirt (string name)
 		{
 			GameObject dirt = Make (name, "Dirt");
-			Make ("Clean", parent: dirt).SetActive (false);
+			Make ("Clean", parent: dirt, active: false);
 			return dirt.AddComponent<ItemControl> ();
 		}
 
-		static bool Passed (DrapController tool) { return tool.obNext.activeSelf && tool.obNext.GetComponent<ButtonController> ().help; }
+		static bool Passed (DrapController tool) { return Helped (tool.obNext); }
 
 		[Fact]
 		public void TheBrushFollowsThePointerSnapsBackAndPassesHelpOnOnceEveryStainIsGone ()
@@ -45,14 +44,14 @@ namespace GameTests
 			DrapController brush = Tool (DrapController.TypeHelp.Keo, "Banchai", 2);
 			ItemControl[] stains = { Dirt ("Stain1"), Dirt ("Stain2") };
 			Near (brush.beginHelp, brush.obHelp.transform.position);
-			Drag (brush.gameObject, new Vector3 (3, 3, 0));
+			Drag (brush, new Vector3 (3, 3, 0));
 			Near (new Vector3 (3, 3, 0), brush.transform.position);
 			Near (brush.endHelp, brush.obHelp.transform.position);
-			Release (brush.gameObject);
+			Release (brush);
 			Near (Vector3.zero, brush.transform.position);
 			Near (brush.beginHelp, brush.obHelp.transform.position);
 
-			Drag (brush.gameObject, new Vector3 (3, 3, 0));
+			Drag (brush, new Vector3 (3, 3, 0));
 			for (int i = 0; i < 12; i++)
 				Host.Touch (brush.gameObject, stains [0].gameObject);
 			Assert.False (stains [0].renderer.enabled);
@@ -70,7 +69,7 @@ namespace GameTests
 		public void TheSprayCountsElevenSpotsWhateverItsTargetAndTheMopOneFloor ()
 		{
 			DrapController spray = Tool (DrapController.TypeHelp.Keo, "Binhphun", 3);
-			Drag (spray.gameObject, new Vector3 (2, 2, 0));
+			Drag (spray, new Vector3 (2, 2, 0));
 			for (int i = 0; i < 11; i++) {
 				Assert.False (Passed (spray));
 				ItemControl spot = Dirt ("Spot" + i);
@@ -83,13 +82,13 @@ namespace GameTests
 
 			Host.Reset ();
 			DrapController mop = Tool (DrapController.TypeHelp.Keo, "Launha", 5);
-			Drag (mop.gameObject, new Vector3 (2, 2, 0));
+			Drag (mop, new Vector3 (2, 2, 0));
 			ItemControl floor = Dirt ("Floor");
 			for (int i = 0; i < 9 && floor.gameObject.activeSelf; i++)
 				Host.Touch (mop.gameObject, floor.gameObject);
 			Assert.False (floor.gameObject.activeSelf);
 			Assert.True (Passed (mop));
-			Release (mop.gameObject);
+			Release (mop);
 			Host.Wait (1.6f);
 			Near (Vector3.zero, mop.transform.position);
 		}
@@ -108,7 +107,7 @@ namespace GameTests
 			Host.Touch (net.gameObject, bug.gameObject);
 			Assert.True (bug.renderer.enabled);
 			Assert.True (bug.collider2D.enabled);
-			Drag (net.gameObject, Vector3.zero);
+			Drag (net, Vector3.zero);
 			Near (open.transform.position, net.obHelp.transform.position);
 			Host.Touch (net.gameObject, bug.gameObject);
 			Assert.True (Passed (net));
@@ -132,13 +131,13 @@ namespace GameTests
 			return action;
 		}
 
-		static bool Passed (ActionControl action) { return action.obNext.GetComponent<ButtonController> ().help; }
+		static bool Passed (ActionControl action) { return Helped (action.obNext); }
 
 		[Fact]
 		public void ActionDragsCountSixSpraysFadeTheTouchedObjectAndTapsChangeOrHide ()
 		{
 			ActionControl shower = Action (ActionControl.TypeHelp.Keo3, ActionControl.State.Dacbiet, "Lausan");
-			Drag (shower.gameObject, new Vector3 (2, 2, 0));
+			Drag (shower, new Vector3 (2, 2, 0));
 			Assert.False (shower.obHelp.activeSelf);
 			for (int i = 0; i < 6; i++) {
 				Assert.False (Passed (shower));
@@ -150,7 +149,7 @@ namespace GameTests
 			Host.Reset ();
 			ActionControl hose = Action (ActionControl.TypeHelp.Keo, ActionControl.State.Dacbiet, "Voiphun");
 			ItemControl mud = Dirt ("Mud");
-			Drag (hose.gameObject, new Vector3 (2, 2, 0));
+			Drag (hose, new Vector3 (2, 2, 0));
 			Host.Touch (hose.gameObject, mud.gameObject);
 			Host.Wait (1);
 			Assert.True (Alpha (mud.gameObject) < 0.6f && mud.gameObject.activeSelf);
@@ -203,7 +202,7 @@ namespace GameTests
 			fan.obHelp = Make ("Hint2");
 			Host.Frame ();
 			Host.Tap (fan.gameObject);
-			Assert.Equal (2, fan.GetComponent<Animator> ().GetInteger ("state"));
+			Assert.Equal (2, State (fan));
 			Assert.False (fan.obHelp.activeSelf);
 		}
 

@@ -116,18 +116,18 @@ namespace GameTests
 			hanger.transform.position = new Vector3 (1, 1, 0);
 			Host.Frame ();
 			Host.Touch (dress.gameObject, hanger);
-			dress.SendMessage ("EndMove", SendMessageOptions.DontRequireReceiver);
+			Send (dress, "EndMove");
 			Near (new Vector3 (1, 1, 0), dress.transform.position);
 			Assert.Null (GameObject.Find ("Hanger"));
 			Assert.False (top.renderer.enabled || trousers.renderer.enabled);
 			Assert.True (dress.renderer.enabled);
-			top.SendMessage ("EndMove", SendMessageOptions.DontRequireReceiver);
+			Send (top, "EndMove");
 			Assert.True (top.renderer.enabled && trousers.renderer.enabled);
 			Assert.False (dress.renderer.enabled);
 
 			dress.SetIndex (1);
 			Assert.Null (Shown (dress.gameObject));
-			dress.SendMessage ("Hidden", SendMessageOptions.DontRequireReceiver);
+			Send (dress, "Hidden");
 			Host.Frame ();
 			Assert.Same (clothes [1], Shown (dress.gameObject));
 			Assert.True (Alpha (dress.gameObject) < 1);

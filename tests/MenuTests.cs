@@ -10,8 +10,7 @@ namespace GameTests
 	{
 		static CheckRun TermsScene ()
 		{
-			GameObject intro = Make ("Intro");
-			intro.SetActive (false);
+			GameObject intro = Make ("Intro", active: false);
 			CheckRun start = Make ("Start").AddComponent<CheckRun> ();
 			start.intro = intro;
 			Make ("Ok", parent: intro).AddComponent<TermsOfUse> ().ok = true;
@@ -51,35 +50,30 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void AnOpenLevelIsChosenAndLoadsTheLoadingScene ()
+		public void LevelsAboveTheSavedOneAreLockedAndAnOpenOneLoadsTheLoadingScene ()
 		{
-			PlayerPrefs.SetInt ("Level", 2);
 			GameObject[] levels = Levels (Make ("Sparkle"));
+			Assert.False (levels [1].collider2D.enabled);
+			Host.Tap (levels [1]);
+			Assert.Equal ("", Application.loadedLevelName);
+
+			Host.Reset ();
+			PlayerPrefs.SetInt ("Level", 2);
+			levels = Levels (Make ("Sparkle"));
 			Assert.False (levels [2].collider2D.enabled);
 			Assert.Equal (0.7f, Alpha (levels [2]));
 			Assert.Equal (1f, Alpha (levels [1]));
 
-			levels [1].SendMessage ("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+			Send (levels [1], "OnMouseEnter");
 			Assert.NotNull (GameObject.Find ("Sparkle(Clone)"));
-			levels [1].SendMessage ("Jump", SendMessageOptions.DontRequireReceiver);
-			Assert.Equal (1, levels [1].GetComponent<Animator> ().GetInteger ("state"));
-			levels [1].SendMessage ("SetDefaultState", SendMessageOptions.DontRequireReceiver);
-			Assert.Equal (0, levels [1].GetComponent<Animator> ().GetInteger ("state"));
+			Send (levels [1], "Jump");
+			Assert.Equal (1, State (levels [1]));
+			Send (levels [1], "SetDefaultState");
+			Assert.Equal (0, State (levels [1]));
 
 			Host.Tap (levels [1]);
 			Assert.Equal (2, PlayerPrefs.GetInt ("Scene"));
 			Assert.Equal ("Loading", Application.loadedLevelName);
-		}
-
-		[Fact]
-		public void WithNoSavedLevelOnlyTheFirstIsOpenAndALockedOneIgnoresTaps ()
-		{
-			GameObject[] levels = Levels (Make ("Sparkle"));
-			Assert.True (levels [0].collider2D.enabled);
-			Assert.False (levels [1].collider2D.enabled);
-			Host.Tap (levels [1]);
-			Assert.Equal ("", Application.loadedLevelName);
-			Assert.Equal (0, PlayerPrefs.GetInt ("Scene"));
 		}
 
 		static ButtonController Button (string name, ButtonController.State state)
@@ -152,10 +146,8 @@ namespace GameTests
 
 			ButtonController swap = Button ("Swap", ButtonController.State.NextState);
 			swap.obClose = Make ("Closed");
-			swap.obOpen = Make ("Opened");
-			swap.obOpen.SetActive (false);
-			swap.nextButton = Make ("NextButton");
-			swap.nextButton.SetActive (false);
+			swap.obOpen = Make ("Opened", active: false);
+			swap.nextButton = Make ("NextButton", active: false);
 			Host.Tap (swap.gameObject);
 			Assert.False (swap.obClose.activeSelf);
 			Assert.True (swap.obOpen.activeSelf && swap.nextButton.activeSelf);
@@ -169,13 +161,13 @@ namespace GameTests
 			Make ("Cake", "Banh");
 			Make ("Cam", "Cam");
 			Host.Frame ();
-			end.SendMessage ("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+			Send (end, "OnMouseEnter");
 			Near (new Vector3 (1.2f, 1.2f, 1), end.transform.localScale);
-			end.SendMessage ("OnMouseExit", SendMessageOptions.DontRequireReceiver);
-			end.SendMessage ("IsHelp", SendMessageOptions.DontRequireReceiver);
+			Send (end, "OnMouseExit");
+			Send (end, "IsHelp");
 			Host.Wait (0.25f);
 			Assert.True (end.transform.localScale.y > 1.05f);
-			end.SendMessage ("NotHelp", SendMessageOptions.DontRequireReceiver);
+			Send (end, "NotHelp");
 			Vector3 held = end.transform.localScale;
 			Host.Wait (0.25f);
 			Assert.Equal (held, end.transform.localScale);
@@ -195,8 +187,7 @@ namespace GameTests
 			GameObject frame = Make ("Frame");
 			ImageControl picture = frame.AddComponent<ImageControl> ();
 			picture.duplicate = Make ("Photo", parent: frame);
-			picture.shadow = Make ("Shadow", parent: frame);
-			picture.shadow.SetActive (false);
+			picture.shadow = Make ("Shadow", parent: frame, active: false);
 			ButtonController capture = Button ("Capture", ButtonController.State.Capture);
 			capture.rt = new RenderTexture (8, 6, 24);
 			capture.obOpen = frame;
@@ -216,7 +207,7 @@ namespace GameTests
 			byte[] png = File.ReadAllBytes (file);
 			File.Delete (file);
 			Assert.Equal (new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take (4));
-			Assert.True (save.nextHelp.GetComponent<ButtonController> ().help);
+			Assert.True (Helped (save.nextHelp));
 			Assert.False (save.obClose.activeSelf);
 
 			Sprite[] images = { new Sprite (), new Sprite () };

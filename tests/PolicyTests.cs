@@ -47,8 +47,7 @@ namespace GameTests
 		/// <summary>The privacy button and policy popup of the home scene, set before the script wakes.</summary>
 		static RemoteControlPolicy Home ()
 		{
-			GameObject home = Make ("Home");
-			home.SetActive (false);
+			GameObject home = Make ("Home", active: false);
 			RemoteControlPolicy control = home.AddComponent<RemoteControlPolicy> ();
 			control.BtPrivacy = Make ("Privacy", parent: home);
 			control.PopUpPolicy_destroy = Make ("Popup", parent: home);

@@ -13,8 +13,7 @@ namespace GameTests
 		{
 			Camera camera = MainCamera ();
 			CameraFollow follow = camera.gameObject.AddComponent<CameraFollow> ();
-			GameObject dialog = Make ("Dialog");
-			dialog.SetActive (false);
+			GameObject dialog = Make ("Dialog", active: false);
 			StartDialog pause = dialog.AddComponent<StartDialog> ();
 			pause.sub = Make ("Panel", parent: dialog);
 			pause.sub.transform.localPosition = new Vector3 (0, 5, 0);

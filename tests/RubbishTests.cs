@@ -10,8 +10,7 @@ namespace GameTests
 		public void DroppedRubbishFliesIntoTheBinHelpMovesOnAndTheSeventhSendsTheBinHome ()
 		{
 			MainCamera ();
-			GameObject pile = Make ("Pile"), next = Make ("Next");
-			next.AddComponent<ButtonController> ();
+			GameObject pile = Make ("Pile"), next = Listener ("Next");
 			SubGameObjectController rubbish = pile.AddComponent<SubGameObjectController> ();
 			rubbish.obHelp = Make ("Hint");
 			rubbish.checkOb = Make ("Spot");
@@ -53,7 +52,7 @@ namespace GameTests
 				if (i < 6)
 					Near (rubbish.subs [i + 1].transform.position, rubbish.obHelp.transform.position);
 			}
-			Assert.True (next.GetComponent<ButtonController> ().help);
+			Assert.True (Helped (next));
 			Assert.False (thung.help.activeSelf);
 			Host.Wait (1.6f);
 			Near (Vector3.zero, bin.transform.position);

@@ -33,13 +33,14 @@ namespace GameTests
 		}
 
 		/// <summary>An active object with a sprite renderer and a trigger collider, as most of the game's have.</summary>
-		protected static GameObject Make (string name, string tag = "Untagged", GameObject parent = null)
+		protected static GameObject Make (string name, string tag = "Untagged", GameObject parent = null, bool active = true)
 		{
 			GameObject g = new GameObject (name) { tag = tag };
 			g.AddComponent<SpriteRenderer> ();
 			g.AddComponent<Collider2D> ();
 			if (parent != null)
 				g.transform.parent = parent.transform;
+			g.SetActive (active);
 			return g;
 		}
 
@@ -48,17 +49,38 @@ namespace GameTests
 			return Make ("Main Camera", "MainCamera").AddComponent<Camera> ();
 		}
 
+		/// <summary>An object that shows whether help was passed on to it (its IsHelp ran).</summary>
+		protected static GameObject Listener (string name)
+		{
+			GameObject g = Make (name);
+			g.AddComponent<ButtonController> ();
+			return g;
+		}
+
+		protected static bool Helped (GameObject g) { return g.activeSelf && g.GetComponent<ButtonController> ().help; }
+
 		protected static AudioSource Source (GameObject g) { return g.AddComponent<AudioSource> (); }
 
 		/// <summary>Presses the object and moves the pointer to the point for one frame.</summary>
-		protected static void Drag (GameObject g, Vector3 to)
+		protected static void Drag (object g, Vector3 to)
 		{
-			g.SendMessage ("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+			Send (g, "OnMouseDown");
 			Input.mousePosition = to;
 			Host.Frame ();
 		}
 
-		protected static void Release (GameObject g) { g.SendMessage ("OnMouseUp", SendMessageOptions.DontRequireReceiver); }
+		protected static void Release (object g) { Send (g, "OnMouseUp"); }
+
+		/// <summary>What the engine or an animation event sends by name.</summary>
+		protected static void Send (object target, string message)
+		{
+			(target as GameObject ?? ((Component)target).gameObject).SendMessage (message, SendMessageOptions.DontRequireReceiver);
+		}
+
+		protected static int State (object target)
+		{
+			return (target as GameObject ?? ((Component)target).gameObject).GetComponent<Animator> ().GetInteger ("state");
+		}
 
 		protected static void Near (Vector3 expected, Vector3 actual)
 		{
