@@ -220,7 +220,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType (); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || t.Assembly == typeof(Component).Assembly) && !f.IsNotSerialized)
+					if ((f.IsPublic || t.Assembly == typeof(Component).Assembly) && !f.IsDefined (typeof(NonSerializedAttribute)))
 						f.SetValue (to, Remap (f.GetValue (from), map));
 		}
 
