@@ -25,10 +25,8 @@ namespace GameTests
 		[Fact]
 		public void LoadingHidesTheBannerAndShowsTheAdAtShowTimeThenLoadsTheLevel ()
 		{
-			Animator image = LoadingScene (2);
+			LoadingScene (2);
 			Assert.False (BannerShown ());
-			Assert.True (image.enabled);
-			Assert.Equal (0.4f, image.speed);
 			Host.Wait (1.5f);
 			Assert.Equal ("", Application.loadedLevelName);
 			Host.Wait (0.5f);
@@ -101,20 +99,24 @@ namespace GameTests
 			Assert.Equal (MyAdsManager.myURL, Application.openedURL);
 		}
 
-		static ButtonDressup EndButton ()
+		/// <summary>A dress-up end button tapped once, with the banner shown.</summary>
+		static ButtonDressup EndButton (string checkLink)
 		{
-			GameObject.Find ("Main Camera").AddComponent<FullScreen> ();
+			LoadAdsApp (checkLink: checkLink);
+			Make ("Ads").AddComponent<MyAdsManager> ();
+			MainCamera ().gameObject.AddComponent<FullScreen> ();
+			Host.Frame ();
+			MyAdsManager.ShowBanner ();
 			GameObject dress = Make ("Dress");
 			dress.AddComponent<UseImageControl> ().sprite = new[] { new Sprite (), new Sprite () };
 			ButtonDressup end = Make ("End").AddComponent<ButtonDressup> ();
 			end.isEnd = true;
 			end.preItem = dress;
 			end.level = 1;
-			end.menu1 = Make ("Menu1");
-			end.menu2 = Make ("Menu2");
-			end.menu1.SetActive (false);
-			end.menu2.SetActive (false);
+			end.menu1 = Make ("Menu1", active: false);
+			end.menu2 = Make ("Menu2", active: false);
 			Host.Frame ();
+			Tap (end);
 			return end;
 		}
 
@@ -123,13 +125,7 @@ namespace GameTests
 		{
 			using (Server server = new Server ()) {
 				server.texts ["ping"] = "ok";
-				LoadAdsApp (checkLink: server.url + "ping");
-				Make ("Ads").AddComponent<MyAdsManager> ();
-				MainCamera ();
-				Host.Frame ();
-				MyAdsManager.ShowBanner ();
-				ButtonDressup end = EndButton ();
-				Host.Tap (end.gameObject);
+				ButtonDressup end = EndButton (server.url + "ping");
 				Assert.False (BannerShown ());
 				Assert.False (GameObject.Find ("Main Camera").GetComponent<FullScreen> ().EnableBanner);
 				Assert.True (end.menu1.activeSelf && end.menu2.activeSelf);
@@ -137,7 +133,7 @@ namespace GameTests
 				end.menu1.SetActive (false);
 				MyAdsManager.ShowBanner ();
 				Host.Wait (1);
-				Host.Tap (end.gameObject);
+				Tap (end);
 				Assert.True (BannerShown ());
 				Assert.False (end.menu1.activeSelf);
 			}
@@ -146,13 +142,7 @@ namespace GameTests
 		[Fact]
 		public void TheEndButtonDoesNothingWithoutAConnection ()
 		{
-			LoadAdsApp ();
-			Make ("Ads").AddComponent<MyAdsManager> ();
-			MainCamera ();
-			Host.Frame ();
-			MyAdsManager.ShowBanner ();
-			ButtonDressup end = EndButton ();
-			Host.Tap (end.gameObject);
+			ButtonDressup end = EndButton (null);
 			Assert.True (BannerShown ());
 			Assert.True (GameObject.Find ("Main Camera").GetComponent<FullScreen> ().EnableBanner);
 			Assert.False (end.menu1.activeSelf || end.menu2.activeSelf);

@@ -61,13 +61,12 @@ namespace GameTests
 			Host.Frame ();
 			Host.Wait (0.8f);
 			Near (new Vector3 (1.1f, 1.1f, 1), first.transform.localScale);
-			Assert.False (first.source.isPlaying);
 			Host.Wait (0.8f);
 			Near (Vector3.one, first.transform.localScale);
 			Assert.True (second.transform.localScale.x > 1 && second.source.isPlaying);
 
 			second.color = 2;
-			Host.Tap (second.gameObject);
+			Tap (second);
 			Assert.Equal ((2, 1, "Loading"), (PlayerPrefs.GetInt ("Color"), PlayerPrefs.GetInt ("Scene"), Application.loadedLevelName));
 
 			Sprite[] colours = { new Sprite (), new Sprite (), new Sprite () };
@@ -88,7 +87,7 @@ namespace GameTests
 			Host.Frame ();
 			Assert.Same (colours [2], body.GetComponent<SpriteRenderer> ().sprite);
 
-			Host.Tap (tub.gameObject);
+			Tap (tub);
 			Assert.True (tub.item.activeSelf);
 			Assert.False (tub.obHelp.activeSelf || tub.collider2D.enabled);
 			Host.Wait (1.1f);

@@ -11,6 +11,7 @@ namespace GameTests
 			MainCamera ();
 			GameObject g = Make ("Tool");
 			Make ("Nozzle", parent: g);
+			g.AddComponent<Animator> ();
 			DrapController tool = g.AddComponent<DrapController> ();
 			tool.currenHelp = kind;
 			tool.mess = mess;
@@ -53,13 +54,13 @@ namespace GameTests
 
 			Drag (brush, new Vector3 (3, 3, 0));
 			for (int i = 0; i < 12; i++)
-				Host.Touch (brush.gameObject, stains [0].gameObject);
+				Touch (brush, stains [0]);
 			Assert.False (stains [0].renderer.enabled);
 			Assert.True (stains [0].transform.GetChild (0).gameObject.activeSelf);
 			Assert.Equal (1, DrapController.indexCheck);
 			Assert.False (Passed (brush));
 			for (int i = 0; i < 12; i++)
-				Host.Touch (brush.gameObject, stains [1].gameObject);
+				Touch (brush, stains [1]);
 			Assert.True (Passed (brush));
 			Assert.False (brush.gameObject.activeSelf);
 			Assert.Equal (0, DrapController.indexCheck);
@@ -73,8 +74,8 @@ namespace GameTests
 			for (int i = 0; i < 11; i++) {
 				Assert.False (Passed (spray));
 				ItemControl spot = Dirt ("Spot" + i);
-				Host.Touch (spray.gameObject, spot.gameObject);
-				Host.Touch (spray.gameObject, spot.gameObject);
+				Touch (spray, spot);
+				Touch (spray, spot);
 				Assert.True (spot.transform.GetChild (0).gameObject.activeSelf);
 			}
 			Assert.True (Passed (spray));
@@ -85,7 +86,7 @@ namespace GameTests
 			Drag (mop, new Vector3 (2, 2, 0));
 			ItemControl floor = Dirt ("Floor");
 			for (int i = 0; i < 9 && floor.gameObject.activeSelf; i++)
-				Host.Touch (mop.gameObject, floor.gameObject);
+				Touch (mop, floor);
 			Assert.False (floor.gameObject.activeSelf);
 			Assert.True (Passed (mop));
 			Release (mop);
@@ -104,15 +105,35 @@ namespace GameTests
 			ItemControl bug = Dirt ("Bug");
 			net.gameObject.tag = bug.checkTag = "Net";
 			bug.renderer.enabled = false;
-			Host.Touch (net.gameObject, bug.gameObject);
+			Touch (net, bug);
 			Assert.True (bug.renderer.enabled);
 			Assert.True (bug.collider2D.enabled);
 			Drag (net, Vector3.zero);
 			Near (open.transform.position, net.obHelp.transform.position);
-			Host.Touch (net.gameObject, bug.gameObject);
+			Touch (net, bug);
 			Assert.True (Passed (net));
 			Host.Wait (1.6f);
 			Assert.Null (GameObject.Find ("Bug"));
+		}
+
+		[Fact]
+		public void TheShowerFadesWhatItTouchesAndTheDryerRunsItsAnimationAtItsSpot ()
+		{
+			DrapController shower = Tool (DrapController.TypeHelp.Keo, "PhunNuoc2", 1);
+			ItemControl foam = Dirt ("Foam");
+			Drag (shower, Vector3.zero);
+			Touch (shower, foam);
+			Host.Wait (2.2f);
+			Assert.False (foam.gameObject.activeSelf);
+			Assert.True (Passed (shower));
+
+			shower.gameObject.SetActive (true);
+			shower.mess = "RunAnimation";
+			shower.actionPos = new Vector3 (0, 4, 0);
+			Touch (shower, Dirt ("Hair"));
+			Near (shower.actionPos, shower.transform.position);
+			Assert.Equal (1, State (shower));
+			Assert.False (shower.collider2D.enabled);
 		}
 
 		static ActionControl Action (ActionControl.TypeHelp kind, ActionControl.State state, string mess)
@@ -141,7 +162,7 @@ namespace GameTests
 			Assert.False (shower.obHelp.activeSelf);
 			for (int i = 0; i < 6; i++) {
 				Assert.False (Passed (shower));
-				Host.Touch (shower.gameObject, Dirt ("Spot" + i).gameObject);
+				Touch (shower, Dirt ("Spot" + i));
 			}
 			Assert.True (Passed (shower));
 			Assert.Equal (0, ActionControl.indexCheck);
@@ -150,7 +171,7 @@ namespace GameTests
 			ActionControl hose = Action (ActionControl.TypeHelp.Keo, ActionControl.State.Dacbiet, "Voiphun");
 			ItemControl mud = Dirt ("Mud");
 			Drag (hose, new Vector3 (2, 2, 0));
-			Host.Touch (hose.gameObject, mud.gameObject);
+			Touch (hose, mud);
 			Host.Wait (1);
 			Assert.True (Alpha (mud.gameObject) < 0.6f && mud.gameObject.activeSelf);
 			Host.Wait (1.2f);
@@ -162,7 +183,7 @@ namespace GameTests
 			Sprite clean = new Sprite ();
 			shirt.gameObject.AddComponent<UseImageControl> ().sprite = new[] { new Sprite (), clean };
 			shirt.value = 1;
-			Host.Tap (shirt.gameObject);
+			Tap (shirt);
 			Assert.Same (clean, shirt.GetComponent<SpriteRenderer> ().sprite);
 			Assert.False (shirt.collider2D.enabled || Passed (shirt));
 			Host.Wait (5.1f);
@@ -170,7 +191,7 @@ namespace GameTests
 
 			Host.Reset ();
 			ActionControl lid = Action (ActionControl.TypeHelp.Chi, ActionControl.State.HiddenObject, "");
-			Host.Tap (lid.gameObject);
+			Tap (lid);
 			Assert.False (lid.obAction [0].activeSelf);
 			Assert.True (Passed (lid));
 		}
@@ -184,13 +205,11 @@ namespace GameTests
 			comb.currenHelp = ActionController.TypeHelp.Keo;
 			comb.checkTag = "Dirt";
 			comb.obHelp = Make ("Hint");
-			comb.begin = new Vector3 (0, 1, 0);
-			comb.end = new Vector3 (0, 2, 0);
 			Host.Frame ();
 			Drag (g, new Vector3 (2, 2, 0));
 			Near (new Vector3 (2, 2, 0), g.transform.position);
 			GameObject knot = Make ("Knot", "Dirt");
-			Host.Touch (g, knot);
+			Touch (g, knot);
 			Assert.False (knot.activeSelf);
 			Release (g);
 			Near (Vector3.zero, g.transform.position);
@@ -201,7 +220,7 @@ namespace GameTests
 			fan.value = 2;
 			fan.obHelp = Make ("Hint2");
 			Host.Frame ();
-			Host.Tap (fan.gameObject);
+			Tap (fan);
 			Assert.Equal (2, State (fan));
 			Assert.False (fan.obHelp.activeSelf);
 		}
@@ -219,7 +238,7 @@ namespace GameTests
 			Host.Frame ();
 			for (int i = 0; i < 3; i++) {
 				Assert.True (group.activeSelf);
-				Host.Touch (sponge, group.transform.GetChild (i).gameObject);
+				Touch (sponge, group.transform.GetChild (i));
 			}
 			Assert.False (group.activeSelf);
 
@@ -238,7 +257,7 @@ namespace GameTests
 			}
 			foreach (ranxuong bug in bugs) {
 				Assert.True (step.activeSelf);
-				Host.Tap (bug.gameObject);
+				Tap (bug);
 			}
 			Assert.False (step.activeSelf || kid.obMeu.activeSelf);
 			Assert.True (Passed (machine));

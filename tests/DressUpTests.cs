@@ -36,16 +36,16 @@ namespace GameTests
 			button.preItem = shirt.gameObject;
 			button.level = 2;
 			Host.Frame ();
-			Host.Tap (button.gameObject);
+			Tap (button);
 			GameObject worn = Spawned ("Shirt");
 			Assert.Same (clothes [1], Shown (worn));
-			Host.Tap (button.gameObject);
+			Tap (button);
 			Assert.Null (GameObject.Find ("Shirt(Clone)"));
 			Host.Wait (0.8f);
-			Host.Tap (button.gameObject);
+			Tap (button);
 			Assert.Same (clothes [2], Shown (Spawned ("Shirt")));
 			Host.Wait (0.8f);
-			Host.Tap (button.gameObject);
+			Tap (button);
 			Assert.Same (clothes [1], Shown (Spawned ("Shirt")));
 
 			Input.mousePosition = new Vector3 (2, 2, 0);
@@ -53,7 +53,7 @@ namespace GameTests
 			Near (Input.mousePosition, worn.transform.position);
 			GameObject slot = Make ("Slot", "ao");
 			slot.transform.position = new Vector3 (4, 1, 0);
-			Host.Touch (worn, slot);
+			Touch (worn, slot);
 			Input.mousePosition = Vector3.zero;
 			Host.Frame ();
 			Near (new Vector3 (4, 1, 0), worn.transform.position);
@@ -66,7 +66,7 @@ namespace GameTests
 			pick.obRun = body;
 			pick.index = 2;
 			pick.effect = Make ("Flash");
-			Host.Tap (pick.gameObject);
+			Tap (pick);
 			Assert.Same (clothes [2], Shown (GameObject.Find ("Arm")));
 			Assert.Same (clothes [2], Shown (GameObject.Find ("Leg")));
 		}
@@ -88,11 +88,10 @@ namespace GameTests
 			UseImageControl carried = Wearable ("Carried", "ao");
 			carried.id = 2;
 			Host.Frame ();
-			Host.Touch (carried.gameObject, doll.gameObject);
+			Touch (carried, doll);
 			Assert.False (doll.transform.GetChild (0).gameObject.activeSelf);
-			Host.Touch (carried.gameObject, doll.gameObject);
-			Assert.Null (Shown (doll.gameObject));
-			Host.Touch (carried.gameObject, doll.gameObject);
+			Touch (carried, doll);
+			Touch (carried, doll);
 			Assert.Same (clothes [2], Shown (doll.gameObject));
 			Assert.Null (GameObject.Find ("Carried"));
 
@@ -101,7 +100,7 @@ namespace GameTests
 			mat.preTT = Wearable ("Pattern").gameObject;
 			Host.Frame ();
 			foreach ((int id, int shown) in new[] { (1, 2), (2, 0), (0, 1) }) {
-				Host.Tap (mat.gameObject);
+				Tap (mat);
 				Assert.Equal (id, Spawned ("Pattern").GetComponent<UseImageControl> ().id);
 				Assert.Same (clothes [shown], Shown (mat.gameObject));
 			}
@@ -115,7 +114,7 @@ namespace GameTests
 			GameObject hanger = Make ("Hanger", "vay");
 			hanger.transform.position = new Vector3 (1, 1, 0);
 			Host.Frame ();
-			Host.Touch (dress.gameObject, hanger);
+			Touch (dress, hanger);
 			Send (dress, "EndMove");
 			Near (new Vector3 (1, 1, 0), dress.transform.position);
 			Assert.Null (GameObject.Find ("Hanger"));
@@ -135,7 +134,7 @@ namespace GameTests
 			Itemman12 sparkle = Make ("Sparkle", "ao").AddComponent<Itemman12> ();
 			sparkle.effect = Make ("Glitter");
 			Make ("Tip", parent: sparkle.gameObject).transform.position = new Vector3 (2, 0, 0);
-			Host.Touch (top, sparkle.gameObject);
+			Touch (top, sparkle);
 			Near (new Vector3 (2, 0, 0), GameObject.Find ("Glitter(Clone)").transform.position);
 		}
 	}

@@ -41,7 +41,7 @@ namespace GameTests
 				int wanted = System.Array.IndexOf (pictures, think.item.GetComponent<SpriteRenderer> ().sprite);
 				GameObject food = think.listItem [wanted], other = think.listItem [(wanted + 1) % 3];
 				if (other.activeSelf) {
-					Host.Tap (other);
+					Tap (other);
 					Assert.True (character.obMeu.activeSelf);
 					Host.Wait (2.1f);
 					Assert.False (character.obMeu.activeSelf);
@@ -50,7 +50,7 @@ namespace GameTests
 				Assert.True (food.activeSelf);
 				Drag (food, new Vector3 (5, 5, 0));
 				Near (new Vector3 (5, 5, 0), food.transform.position);
-				Host.Touch (food, mouth);
+				Touch (food, mouth);
 				Release (food);
 				Host.Wait (1.5f);
 				Assert.False (food.activeSelf);

@@ -60,12 +60,12 @@ namespace GameTests
 			Make ("Close", parent: open).AddComponent<CloseDialog> ();
 			Host.Frame ();
 			menu.transform.position = new Vector3 (0, -4, 0);
-			Host.Tap (show.gameObject);
+			Tap (show);
 			Assert.False (show.collider2D.enabled);
 			Host.Wait (1.1f);
 			Near (new Vector3 (0, -2, 0), shelf.transform.position);
 			Assert.True (open.activeSelf);
-			Host.Tap (open.transform.GetChild (0).gameObject);
+			Tap (open.transform.GetChild (0));
 			Assert.False (open.activeSelf);
 			Host.Wait (1.6f);
 			Near (Vector3.zero, menu.transform.position);
@@ -87,8 +87,7 @@ namespace GameTests
 			door.AddComponent<ActionWithObject> ().interactive = toy;
 			toy.AddComponent<PlayEffect> ().effect = Make ("Pop");
 			SubGameObjectController reveal = Make ("Reveal").AddComponent<SubGameObjectController> ();
-			reveal.subs = new[] { Make ("Hidden") };
-			reveal.subs [0].SetActive (false);
+			reveal.subs = new[] { Make ("Hidden", active: false) };
 			reveal.checkActive = true;
 			reveal.checkOb = toy;
 			Host.Frame ();

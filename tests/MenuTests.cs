@@ -25,9 +25,9 @@ namespace GameTests
 			CheckRun start = TermsScene ();
 			Assert.True (start.intro.activeSelf);
 			Assert.False (start.gameObject.activeSelf);
-			Host.Tap (GameObject.Find ("Read"));
+			Tap (GameObject.Find ("Read"));
 			Assert.Equal ("http://terms.example/", Application.openedURL);
-			Host.Tap (GameObject.Find ("Ok"));
+			Tap (GameObject.Find ("Ok"));
 			Assert.Equal ("Intro", Application.loadedLevelName);
 
 			start = TermsScene ();
@@ -54,7 +54,7 @@ namespace GameTests
 		{
 			GameObject[] levels = Levels (Make ("Sparkle"));
 			Assert.False (levels [1].collider2D.enabled);
-			Host.Tap (levels [1]);
+			Tap (levels [1]);
 			Assert.Equal ("", Application.loadedLevelName);
 
 			Host.Reset ();
@@ -71,7 +71,7 @@ namespace GameTests
 			Send (levels [1], "SetDefaultState");
 			Assert.Equal (0, State (levels [1]));
 
-			Host.Tap (levels [1]);
+			Tap (levels [1]);
 			Assert.Equal (2, PlayerPrefs.GetInt ("Scene"));
 			Assert.Equal ("Loading", Application.loadedLevelName);
 		}
@@ -90,10 +90,8 @@ namespace GameTests
 			ButtonController next = Button ("Next", ButtonController.State.Next);
 			next.level = 2;
 			Host.Frame ();
-			Host.Tap (next.gameObject);
-			Assert.Equal (3, PlayerPrefs.GetInt ("Level"));
-			Assert.Equal (3, PlayerPrefs.GetInt ("Scene"));
-			Assert.Equal ("Loading", Application.loadedLevelName);
+			Tap (next);
+			Assert.Equal ((3, 3, "Loading"), (PlayerPrefs.GetInt ("Level"), PlayerPrefs.GetInt ("Scene"), Application.loadedLevelName));
 
 			PlayerPrefs.SetInt ("Level", 2);
 			WaitingControl waiting = Make ("Waiting").AddComponent<WaitingControl> ();
@@ -129,29 +127,35 @@ namespace GameTests
 			PlayerPrefs.SetInt ("Level", 5);
 			ButtonController next = Button ("Next", ButtonController.State.Next);
 			next.level = 2;
-			Host.Tap (next.gameObject);
-			Assert.Equal (5, PlayerPrefs.GetInt ("Level"));
-			Assert.Equal ("Man3", Application.loadedLevelName);
+			Tap (next);
+			Assert.Equal ((5, "Man3"), (PlayerPrefs.GetInt ("Level"), Application.loadedLevelName));
 		}
 
 		[Fact]
 		public void MenuButtonsNavigateSwapPanelsPulseAndEndTheGame ()
 		{
 			foreach (var (state, level) in new[] { (ButtonController.State.StartGame, "ChoseLevel"), (ButtonController.State.Home, "Home") }) {
-				Host.Tap (Button ("Go", state).gameObject);
+				Tap (Button ("Go", state));
 				Assert.Equal (level, Application.loadedLevelName);
 			}
-			Host.Tap (Button ("More", ButtonController.State.MoreGame).gameObject);
+			Tap (Button ("More", ButtonController.State.MoreGame));
 			Assert.Equal (MyAdsManager.myURL, Application.openedURL);
 
 			ButtonController swap = Button ("Swap", ButtonController.State.NextState);
 			swap.obClose = Make ("Closed");
 			swap.obOpen = Make ("Opened", active: false);
 			swap.nextButton = Make ("NextButton", active: false);
-			Host.Tap (swap.gameObject);
+			Tap (swap);
 			Assert.False (swap.obClose.activeSelf);
 			Assert.True (swap.obOpen.activeSelf && swap.nextButton.activeSelf);
 			Assert.False (swap.gameObject.activeSelf);
+			ButtonController close = Button ("Close", ButtonController.State.Close);
+			close.obClose = swap.obOpen;
+			close.obOpen = swap.obClose;
+			close.nextHelp = Listener ("Help");
+			Tap (close);
+			Assert.True (swap.obClose.activeSelf && Helped (close.nextHelp));
+			Assert.False (swap.obOpen.activeSelf);
 
 			ButtonController end = Button ("End", ButtonController.State.EndGame);
 			end.obClose = Make ("Plate");
@@ -172,7 +176,7 @@ namespace GameTests
 			Host.Wait (0.25f);
 			Assert.Equal (held, end.transform.localScale);
 
-			Host.Tap (end.gameObject);
+			Tap (end);
 			Assert.False (end.renderer.enabled || end.collider2D.enabled);
 			Assert.False (end.nextButton.activeSelf);
 			Host.Wait (2.1f);
@@ -191,7 +195,7 @@ namespace GameTests
 			ButtonController capture = Button ("Capture", ButtonController.State.Capture);
 			capture.rt = new RenderTexture (8, 6, 24);
 			capture.obOpen = frame;
-			Host.Tap (capture.gameObject);
+			Tap (capture);
 			Sprite photo = picture.duplicate.GetComponent<SpriteRenderer> ().sprite;
 			Assert.Equal (8, photo.texture.width);
 			Assert.True (picture.shadow.activeSelf);
@@ -202,7 +206,7 @@ namespace GameTests
 			save.nextHelp = Button ("Share", ButtonController.State.Home).gameObject;
 			Directory.CreateDirectory ("/mnt/sdcard");
 			string[] before = Directory.GetFiles ("/mnt/sdcard", "*.png");
-			Host.Tap (save.gameObject);
+			Tap (save);
 			string file = Directory.GetFiles ("/mnt/sdcard", "*.png").Except (before).Single ();
 			byte[] png = File.ReadAllBytes (file);
 			File.Delete (file);
@@ -216,7 +220,7 @@ namespace GameTests
 			cycle.obOpen = Make ("Board");
 			cycle.obOpen.AddComponent<UseImageControl> ().sprite = images;
 			foreach (int shown in new[] { 0, 1, 0 }) {
-				Host.Tap (cycle.gameObject);
+				Tap (cycle);
 				Assert.Same (images [shown], cycle.obOpen.GetComponent<SpriteRenderer> ().sprite);
 			}
 		}

@@ -41,12 +41,12 @@ namespace GameTests
 			Host.Frame ();
 			Near (Input.mousePosition, brush.transform.position);
 			for (int i = 0; i < 4; i++)
-				Host.Touch (brush.gameObject, pictures [0].gameObject);
+				Touch (brush, pictures [0]);
 			Assert.Equal (0, ImageController.check);
-			Host.Touch (brush.gameObject, pictures [0].gameObject);
+			Touch (brush, pictures [0]);
 			Assert.Equal (1, ImageController.check);
 			for (int i = 0; i < 5; i++)
-				Host.Touch (brush.gameObject, pictures [1].gameObject);
+				Touch (brush, pictures [1]);
 			Assert.True (Helped (brush.nexthelp));
 			Assert.False (brush.gameObject.activeSelf);
 			Assert.NotNull (GameObject.Find ("Sparkle(Clone)"));
@@ -59,11 +59,11 @@ namespace GameTests
 			sponge.runAnim = true;
 			ImageController[] smudges = { Picture ("Smudge1", 1, "Modi2"), Picture ("Smudge2", 1, "Modi3") };
 			Host.Frame ();
-			Host.Touch (sponge.gameObject, smudges [0].gameObject);
+			Touch (sponge, smudges [0]);
 			Assert.Equal (0.5f, Alpha (smudges [0].gameObject));
-			Host.Touch (sponge.gameObject, smudges [0].gameObject);
+			Touch (sponge, smudges [0]);
 			Assert.False (smudges [0].collider2D.enabled || sponge.obHelp.activeSelf);
-			Host.Touch (sponge.gameObject, smudges [1].gameObject);
+			Touch (sponge, smudges [1]);
 			Assert.False (smudges [1].renderer.enabled || sponge.gameObject.activeSelf);
 			Assert.True (Helped (smudges [1].nextHelp));
 

@@ -34,7 +34,7 @@ namespace GameTests
 			Host.Wait (1.1f);
 			Near (Vector3.zero, pause.sub.transform.localPosition);
 
-			Host.Tap (pause.no);
+			Tap (pause.no);
 			Assert.False (dialog.activeSelf);
 			Assert.Equal (1, Time.timeScale);
 			Assert.False (AudioListener.pause);
@@ -58,7 +58,7 @@ namespace GameTests
 			Application.quitRequested = false;
 			Input.keyDown = KeyCode.Escape;
 			Host.Frame ();
-			Host.Tap (pause.yes);
+			Tap (pause.yes);
 			Assert.True (Application.quitRequested);
 		}
 	}

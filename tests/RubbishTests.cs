@@ -43,7 +43,7 @@ namespace GameTests
 				GameObject item = rubbish.subs [i];
 				Drag (item, bin.transform.position);
 				Near (rubbish.checkOb.transform.position, rubbish.obHelp.transform.position);
-				Host.Touch (item, bin);
+				Touch (item, bin);
 				Near (new Vector3 (0, 0.5f, 0), thung.lap.transform.localPosition);
 				Release (item);
 				Host.Wait (0.8f);

@@ -71,16 +71,19 @@ namespace GameTests
 
 		protected static void Release (object g) { Send (g, "OnMouseUp"); }
 
+		static GameObject Of (object target) { return target as GameObject ?? ((Component)target).gameObject; }
+
 		/// <summary>What the engine or an animation event sends by name.</summary>
 		protected static void Send (object target, string message)
 		{
-			(target as GameObject ?? ((Component)target).gameObject).SendMessage (message, SendMessageOptions.DontRequireReceiver);
+			Of (target).SendMessage (message, SendMessageOptions.DontRequireReceiver);
 		}
 
-		protected static int State (object target)
-		{
-			return (target as GameObject ?? ((Component)target).gameObject).GetComponent<Animator> ().GetInteger ("state");
-		}
+		protected static void Touch (object a, object b) { Host.Touch (Of (a), Of (b)); }
+
+		protected static void Tap (object target) { Host.Tap (Of (target)); }
+
+		protected static int State (object target) { return Of (target).GetComponent<Animator> ().GetInteger ("state"); }
 
 		protected static void Near (Vector3 expected, Vector3 actual)
 		{

@@ -19,14 +19,14 @@ namespace GameTests
 			Host.Frame ();
 			Assert.Same (on, button.GetComponent<SpriteRenderer> ().sprite);
 
-			Host.Tap (button);
-			Host.Tap (click);
+			Tap (button);
+			Tap (click);
 			Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
 			Assert.Same (off, button.GetComponent<SpriteRenderer> ().sprite);
 			Assert.False (ui.source.isPlaying);
 
-			Host.Tap (button);
-			Host.Tap (click);
+			Tap (button);
+			Tap (click);
 			Assert.Equal (0, PlayerPrefs.GetInt ("Sound"));
 			Assert.Same (on, button.GetComponent<SpriteRenderer> ().sprite);
 			Assert.True (ui.source.isPlaying);
@@ -57,7 +57,7 @@ namespace GameTests
 			toy.AddComponent<UseSubMusic> ().clips = new AudioClip[8];
 			Host.Frame ();
 			controller.Play ();
-			Host.Touch (toy, Make ("Ball", "Toy"));
+			Touch (toy, Make ("Ball", "Toy"));
 			Random.seed = 1;
 			for (int i = 0; i < 20; i++)
 				list.PlayRandom ();
