@@ -148,7 +148,7 @@ namespace Holoville.HOTween
 	}
 
 	/// <summary>The script that advances the tweens each frame, on an object kept across levels.</summary>
-	public class TweenRunner : MonoBehaviour
+	internal class TweenRunner : MonoBehaviour
 	{
 		static TweenRunner current;
 		internal readonly List<Tweener> tweens = new List<Tweener> ();
