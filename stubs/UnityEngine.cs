@@ -12,10 +12,10 @@ using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 	public enum KeyCode { None, Escape }
 	public enum TextureFormat { ARGB32 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public struct Vector3
 	{
