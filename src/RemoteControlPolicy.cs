@@ -62,7 +62,7 @@ public class RemoteControlPolicy : MonoBehaviour {
 				}
 				// When connected, the remote setting decides; the activeInHierarchy checks avoid
 				// calling SetActive every frame.
-				if (TestConnect.Connected && RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.On) {
+				if (TestConnect.InternetConnect () && TestConnect.Connected && RemoteCtrl.BtPrivacyShow == LoadRemotePolicy.ParentsControl.On) {
 						if (!BtPrivacy.activeInHierarchy)
 								BtPrivacy.SetActive (true);
 				}

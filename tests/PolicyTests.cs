@@ -33,6 +33,9 @@ namespace GameTests
 				Assert.False (control.PopUpPolicy_destroy.activeSelf);
 				Host.Frame ();
 				Assert.True (control.BtPrivacy.activeSelf);
+				Application.internetReachability = NetworkReachability.NotReachable;
+				Host.Frame ();
+				Assert.False (control.BtPrivacy.activeSelf);
 
 				Host.Reset ();
 				Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
