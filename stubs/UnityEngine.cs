@@ -313,12 +313,17 @@ namespace UnityEngine
 
 		public void CancelInvoke () { calls.Clear (); }
 
-		/// <summary>Runs the coroutine through at once: what it waits for (WWW) is already finished.</summary>
+		/// <summary>Runs the coroutine through at once: what it waits for (WWW) is already finished. An
+		/// exception ends that coroutine only and is logged; the caller goes on, as in Unity.</summary>
 		public void StartCoroutine (IEnumerator routine)
 		{
-			while (routine.MoveNext ())
-				if (routine.Current is IEnumerator)
-					StartCoroutine ((IEnumerator)routine.Current);
+			try {
+				while (routine.MoveNext ())
+					if (routine.Current is IEnumerator)
+						StartCoroutine ((IEnumerator)routine.Current);
+			} catch (Exception e) {
+				Debug.Log (e);
+			}
 		}
 
 		public static void print (object message) { Debug.Log (message); }

@@ -63,7 +63,7 @@ namespace GameTests
 		{
 			if (text != null)
 				server.texts ["policy"] = text;
-			LoadRemotePolicy policy = LoadAdsApp (server.url + "policy");
+			LoadRemotePolicy policy = LoadAdsApp (server.url + "policy", server.url + "end");
 			policy.caseToUse = 1;
 			policy.BtPrivacyShow = LoadRemotePolicy.ParentsControl.On;
 			Host.Frame ();
@@ -83,6 +83,9 @@ namespace GameTests
 				LoadRemotePolicy shortText = Fetch (server, "privacy=off|policy=off|case=3");
 				Assert.Equal (1, shortText.caseToUse);
 				Assert.Equal (LoadRemotePolicy.ParentsControl.On, shortText.BtPrivacyShow);
+				server.texts ["end"] = "e0=E0|e1=F1|e2=G2|e3=H3";
+				Host.Wait (3);
+				Assert.Equal ("H3", shortText.GetComponent<LoadXmlImage> ().a);
 
 				Host.Reset ();
 				LoadRemotePolicy capital = Fetch (server, Policy.Replace ("privacy=on", "privacy=On"));
