@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns the effect once, the first time the object is turned off.
+/// Spawns the effect once, the first time the object itself is turned off (not when it is
+/// destroyed or its level unloads).
 /// </summary>
 public class PlayEffect : MonoBehaviour {
 	public GameObject effect;
@@ -15,7 +16,7 @@ public class PlayEffect : MonoBehaviour {
 	void Update () {
 	}
 	void OnDisable(){
-		if(check ==false)
+		if(gameObject.activeSelf == false && check ==false)
 		{
 			Instantiate(effect,transform.position,Quaternion.identity);
 			check = true;

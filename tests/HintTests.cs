@@ -109,6 +109,9 @@ namespace GameTests
 			Assert.Null (GameObject.Find ("Spark"));
 			Host.Frame ();
 			Assert.Equal (1, State (door));
+			Make ("Lamp").AddComponent<PlayEffect> ().effect = Make ("Flash");
+			Application.LoadLevel ("Home");
+			Assert.Null (GameObject.Find ("Flash(Clone)"));
 		}
 	}
 }
