@@ -20,6 +20,7 @@ static class Program
 		Application.LoadLevel ("Home");
 		Frames (1);
 		string line;
+		float seconds;
 		while (!Application.quitRequested && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {
 			string[] words = line.Trim ().Split (' ', 2);
 			if (words [0] == "tap" && words.Length > 1 && GameObject.Find (words [1]) != null) {
@@ -28,8 +29,8 @@ static class Program
 			} else if (words [0] == "key" && words.Length > 1 && words [1] == "Escape") {
 				Input.keyDown = KeyCode.Escape;
 				Frames (1);
-			} else if (words [0] == "wait" && words.Length > 1) {
-				Frames ((int)Math.Round (float.Parse (words [1], CultureInfo.InvariantCulture) * 60));
+			} else if (words [0] == "wait" && words.Length > 1 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+				Frames ((int)Math.Round (seconds * 60));
 			} else {
 				Console.WriteLine ("say: tap NAME, key Escape, wait SECONDS or quit");
 			}
