@@ -44,6 +44,8 @@ public class ActionControl : MonoBehaviour {
 		bool isStatic;
 		// Làm những bước khởi tạo
 		void Start () {
+				// A new level counts its hits from 0 again.
+				indexCheck=0;
 				// Lưu vị trí của đối tượng
 				savePos=transform.position;
 				// Nếu bắt đầu giúp
@@ -286,7 +288,7 @@ public class ActionControl : MonoBehaviour {
 		obTrigger.transform.GetChild(0).gameObject.SetActive(true);
 		obTrigger.collider2D.enabled=false;
 				// indexCheck is static and shared by every instance; the sixth hit in total ends
-				// the step and resets it to 0.
+				// the step and resets it to 0, as does Start.
 				indexCheck++;
 		if (indexCheck == 6) {
 						obAction[0].SetActive(false);

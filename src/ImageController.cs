@@ -4,7 +4,7 @@ using Holoville.HOTween.Core;
 
 /// <summary>
 /// Counts matching targets filled across all instances through the static check; the one that
-/// reaches coutCheck fires the effect, passes help on and resets the count to 0.
+/// reaches coutCheck fires the effect, passes help on and resets the count to 0, as does Start.
 /// </summary>
 public class ImageController : MonoBehaviour {
 	public static int check;
@@ -18,7 +18,7 @@ public class ImageController : MonoBehaviour {
 	public bool activeP;
 	// Use this for initialization
 	void Start () {
-		
+		check = 0;
 	}
 	
 	// Update is called once per frame

@@ -6,13 +6,13 @@ public class ranxuong : MonoBehaviour
 	public GameObject next;
 	public GameObject may;
 	/// <summary>
-	/// Static, so the count carries across instances and scene loads; it starts at 3 only once.
+	/// Static, so the count is shared by the instances; each Start sets it back to 3.
 	/// </summary>
 	public static int check=3;
 	public GameObject charater;
 	void Start ()
 	{
-	
+		check=3;
 	}
 
 	void Update ()

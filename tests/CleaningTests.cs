@@ -157,6 +157,8 @@ namespace GameTests
 		[Fact]
 		public void ActionDragsCountSixSpraysFadeTheTouchedObjectAndTapsChangeOrHide ()
 		{
+			Touch (Action (ActionControl.TypeHelp.Keo3, ActionControl.State.Dacbiet, "Lausan"), Dirt ("Spot"));
+			Application.LoadLevel ("Bath");
 			ActionControl shower = Action (ActionControl.TypeHelp.Keo3, ActionControl.State.Dacbiet, "Lausan");
 			Drag (shower, new Vector3 (2, 2, 0));
 			Assert.False (shower.obHelp.activeSelf);
@@ -247,19 +249,23 @@ namespace GameTests
 			CharacterController kid = Make ("Kid").AddComponent<CharacterController> ();
 			kid.obMeu = Make ("Cry");
 			machine.obNext.SetActive (true);
-			ranxuong[] bugs = new ranxuong[3];
-			for (int i = 0; i < 3; i++) {
-				bugs [i] = Make ("Bug" + i, parent: drops).AddComponent<ranxuong> ();
-				bugs [i].next = machine.obNext;
-				bugs [i].may = machine.gameObject;
-				bugs [i].charater = kid.gameObject;
-				bugs [i].effect = Make ("Pop");
+			for (int round = 0; round < 2; round++) {
+				step.SetActive (true);
+				ranxuong[] bugs = new ranxuong[3];
+				for (int i = 0; i < 3; i++) {
+					bugs [i] = Make ("Bug" + i, parent: drops).AddComponent<ranxuong> ();
+					bugs [i].next = machine.obNext;
+					bugs [i].may = machine.gameObject;
+					bugs [i].charater = kid.gameObject;
+					bugs [i].effect = Make ("Pop");
+				}
+				Host.Frame ();
+				foreach (ranxuong bug in bugs) {
+					Assert.True (step.activeSelf);
+					Tap (bug);
+				}
+				Assert.False (step.activeSelf || kid.obMeu.activeSelf);
 			}
-			foreach (ranxuong bug in bugs) {
-				Assert.True (step.activeSelf);
-				Tap (bug);
-			}
-			Assert.False (step.activeSelf || kid.obMeu.activeSelf);
 			Assert.True (Passed (machine));
 
 			GameObject water = Make ("Water"), tap = Make ("Tap");

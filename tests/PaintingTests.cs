@@ -35,6 +35,8 @@ namespace GameTests
 		[Fact]
 		public void TheBrushFollowsThePointerAndFillingEveryPicturePassesHelpOn ()
 		{
+			Touch (Brush ("Paint"), Picture ("Old", .8f));
+			Application.LoadLevel ("Paint");
 			CreateItem brush = Brush ("Paint");
 			ImageController[] pictures = { Picture ("Sky", 0), Picture ("Sun", 0) };
 			Input.mousePosition = new Vector3 (1, 2, 0);

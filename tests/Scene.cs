@@ -21,10 +21,6 @@ namespace GameTests
 		{
 			Host.Reset ();
 			DrapController.indexCheck = 0;
-			ActionControl.indexCheck = 0;
-			ImageController.check = 0;
-			EraseObject.check = 0;
-			ranxuong.check = 3;
 			MyAdsManager.interstitial = null;
 			foreach (string name in new[] { "bannerView", "numAdsShow" }) {
 				FieldInfo field = typeof(MyAdsManager).GetField (name, BindingFlags.Static | BindingFlags.NonPublic);
