@@ -19,11 +19,10 @@ public class EraseObject : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.gameObject.tag == checkTag)
+        // A piece that is already hidden counts no more when the eraser enters it again.
+        if (other.gameObject.tag == checkTag && renderer.enabled)
         {
             obTrigger = other.gameObject;
-            // A re-entry by an already hidden piece still counts, because only the renderer is
-            // turned off, not the collider.
             renderer.enabled = false;
             check++;
             if(check == coutCheck)

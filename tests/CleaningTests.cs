@@ -238,6 +238,7 @@ namespace GameTests
 			}
 			GameObject sponge = Make ("Sponge", "Sponge");
 			Host.Frame ();
+			Touch (sponge, group.transform.GetChild (0));
 			for (int i = 0; i < 3; i++) {
 				Assert.True (group.activeSelf);
 				Touch (sponge, group.transform.GetChild (i));
