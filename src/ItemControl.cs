@@ -71,9 +71,11 @@ public class ItemControl : MonoBehaviour {
 		{
 			if(playEff)
 				Instantiate(effect,transform.position,Quaternion.identity);
-			// Counts this item as done for DrapController before the object turns off.
+			// Counts this item as done for DrapController; hiding it and its collider, not the
+			// object, leaves the child visible.
 			DrapController.indexCheck++;
-			gameObject.SetActive(false);
+			renderer.enabled = false;
+			collider2D.enabled = false;
 			if(transform.childCount>0)
 				transform.GetChild(0).gameObject.SetActive(true);
 		}

@@ -85,9 +85,10 @@ namespace GameTests
 			DrapController mop = Tool (DrapController.TypeHelp.Keo, "Launha", 5);
 			Drag (mop, new Vector3 (2, 2, 0));
 			ItemControl floor = Dirt ("Floor");
-			for (int i = 0; i < 9 && floor.gameObject.activeSelf; i++)
+			for (int i = 0; i < 9; i++)
 				Touch (mop, floor);
-			Assert.False (floor.gameObject.activeSelf);
+			Assert.False (floor.renderer.enabled);
+			Assert.True (floor.transform.GetChild (0).gameObject.activeInHierarchy);
 			Assert.True (Passed (mop));
 			Release (mop);
 			Host.Wait (1.6f);
