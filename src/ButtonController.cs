@@ -235,7 +235,7 @@ public class ButtonController : MonoBehaviour {
         string filePath;
         // The time stamp has second resolution, so two saves within the same second overwrite each
         // other.
-        filePath = "/mnt/sdcard/MothMother Bath Saloner Bath Salon_" + System.DateTime.Now.ToString("hhmmssMMddyyyy") + ".png";
+        filePath = "/mnt/sdcard/MothMother Bath Saloner Bath Salon_" + System.DateTime.Now.ToString("HHmmssMMddyyyy") + ".png";
         File.WriteAllBytes(filePath, bytes);
         if (obOpen != null)
         {
