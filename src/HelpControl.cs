@@ -28,7 +28,8 @@ public class HelpControl : MonoBehaviour
             end.x += x;
         }
 
-        HelpDrap();
+        if (drap)
+            HelpDrap();
     }
 
     void Update()
