@@ -24,6 +24,7 @@ public class PlaySoundController : MonoBehaviour {
 				if(PlayerPrefs.GetInt("Sound") == 0)
 					source.Play();
 				isNowPlay = false;
+				sec = 0;
 			}
 		}
 	}
