@@ -95,10 +95,12 @@ public class MyAdsManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// A shown interstitial cannot be reused, so closing it builds and loads a fresh one with the
-	/// same handler attached.
+	/// A shown interstitial cannot be reused, so closing it releases it and builds and loads a fresh
+	/// one with the same handler attached.
 	/// </summary>
 	public void HandleInterstitialClosed(object sender, EventArgs args){
+		interstitial.OnAdClosed -= HandleInterstitialClosed;
+		interstitial.Destroy();
 		interstitial = new InterstitialAd(INTERSTITITALID);
 		interstitial.OnAdClosed += HandleInterstitialClosed;
 		AdRequest request2 = new AdRequest.Builder().Build();
