@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Jobs 4 and 9: the loading screen and the ads.</summary>
+	/// <summary>The loading screen and the ads.</summary>
 	public class AdsTests : Scene
 	{
 		static Animator LoadingScene (int caseToUse)

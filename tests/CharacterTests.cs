@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 11: choosing a character and moving it through the play scene.</summary>
+	/// <summary>Choosing a character and moving it through the play scene.</summary>
 	public class CharacterTests : Scene
 	{
 		static UseObject Character (string name, Vector3 position)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 12: the cleaning tools and what they clean.</summary>
+	/// <summary>The cleaning tools and what they clean.</summary>
 	public class CleaningTests : Scene
 	{
 		static DrapController Tool (DrapController.TypeHelp kind, string mess, int checkIndex)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 14: dressing up.</summary>
+	/// <summary>Dressing up.</summary>
 	public class DressUpTests : Scene
 	{
 		static readonly Sprite[] clothes = { new Sprite (), new Sprite (), new Sprite () };

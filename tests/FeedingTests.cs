@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 16: feeding the character the items it thinks of.</summary>
+	/// <summary>Feeding the character the items it thinks of.</summary>
 	public class FeedingTests : Scene
 	{
 		[Fact]

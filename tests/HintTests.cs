@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 17: hints, dialogs and the small motion scripts.</summary>
+	/// <summary>Hints, dialogs and the small motion scripts.</summary>
 	public class HintTests : Scene
 	{
 		[Fact]

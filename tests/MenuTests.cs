@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Jobs 2, 3, 5, 6 and 7: terms, level choice, finishing a level, menu buttons, photo.</summary>
+	/// <summary>Terms, level choice, finishing a level, menu buttons, photo.</summary>
 	public class MenuTests : Scene
 	{
 		static CheckRun TermsScene ()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 15: painting with the brush and wiping pictures away.</summary>
+	/// <summary>Painting with the brush and wiping pictures away.</summary>
 	public class PaintingTests : Scene
 	{
 		static CreateItem Brush (string tag)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 8: the remote settings and what they show.</summary>
+	/// <summary>The remote settings and what they show.</summary>
 	public class PolicyTests : Scene
 	{
 		const string Policy = "privacy=on|policy=off|case=3|load=4|show=1|ads1=A5|ads2=B6|xml1=C7|xml2=D8";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 10: the quit dialog and the pause.</summary>
+	/// <summary>The quit dialog and the pause.</summary>
 	public class QuitDialogTests : Scene
 	{
 		[Fact]

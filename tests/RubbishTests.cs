@@ -3,7 +3,7 @@ using Xunit;
 
 namespace GameTests
 {
-	/// <summary>Job 13: clearing rubbish into the bin.</summary>
+	/// <summary>Clearing rubbish into the bin.</summary>
 	public class RubbishTests : Scene
 	{
 		[Fact]
