@@ -60,7 +60,7 @@ public class DrapController : MonoBehaviour
         if (statusDrap)
         {
             Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            v.z = transform.position.z - 0;
+            v.z = transform.position.z;
             transform.position = v;
 
         }

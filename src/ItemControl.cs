@@ -130,8 +130,7 @@ public class ItemControl : MonoBehaviour {
 		DrapController.indexCheck++;
 		collider2D.enabled = false;
 		TweenParms parms = new TweenParms().Prop("position", v).Ease(EaseType.EaseOutSine);
-		HOTween.To(transform, 1.5f, parms).ApplyCallback(CallbackType.OnComplete,new TweenDelegate.TweenCallback(Des));
-			;
+		HOTween.To(transform, 1.5f, parms).ApplyCallback(CallbackType.OnComplete,Des);
 	}
 	void Des()
 	{

@@ -114,8 +114,7 @@ public class ItemController : MonoBehaviour {
 		Vector3 v2 = new Vector3(0,0,-720);
 		TweenParms parms = new TweenParms().Prop("position", v).Ease(EaseType.EaseOutCubic);
 
-		HOTween.To(transform, .6f, parms).ApplyCallback(CallbackType.OnComplete,new TweenDelegate.TweenCallback(Move2));
-		;
+		HOTween.To(transform, .6f, parms).ApplyCallback(CallbackType.OnComplete,Move2);
 		TweenParms parms2 = new TweenParms().Prop("rotation", v2,true);
 		
 		HOTween.To(transform, .5f, parms2);
@@ -126,9 +125,9 @@ public class ItemController : MonoBehaviour {
 	{
 		Vector3 v = obTrigger.transform.position;
 		// Then shrinks to zero while moving onto the target, and Finish runs on completion.
-		TweenParms parms = new TweenParms().Prop("position", (v)).Ease(EaseType.EaseOutExpo);
+		TweenParms parms = new TweenParms().Prop("position", v).Ease(EaseType.EaseOutExpo);
 		
-		HOTween.To(transform, .8f, parms).ApplyCallback(CallbackType.OnComplete,new TweenDelegate.TweenCallback(Finish));
+		HOTween.To(transform, .8f, parms).ApplyCallback(CallbackType.OnComplete,Finish);
 		TweenParms parms2 = new TweenParms().Prop("localScale", Vector3.zero);
 		HOTween.To(transform, .8f, parms2);
 	}

@@ -58,7 +58,7 @@ public class LoadRemotePolicy : MonoBehaviour {
 		// On a failed request nothing is parsed and earlier values stay.
 		if(www.error == null)
 		{
-			StringDataJson = www.text.ToString();
+			StringDataJson = www.text;
 			ParseDataServerEnd(StringDataJson);
 		}
 	}
@@ -98,7 +98,7 @@ public class LoadRemotePolicy : MonoBehaviour {
 		
 		if(www.error == null)
 		{
-			StringDataJson = www.text.ToString();
+			StringDataJson = www.text;
 			ParseDataServer(StringDataJson);
 		}
 	}

@@ -53,7 +53,7 @@ public class Loading : MonoBehaviour {
 	public void startCaseone () {
 		canvasPause.SetActive(true);
 		// The animation is sped up to fit its run into loadTime; for loadTime 5 the speed is 0.4.
-		float re = 2.0f/(float)loadTime;
+		float re = 2.0f/loadTime;
 		Debug.Log("animationShow "+re);
 		GameObject.Find ("ImageLoad").GetComponent<Animator> ().speed = re;
 		GameObject.Find ("ImageLoad").GetComponent<Animator> ().enabled = true;
@@ -81,7 +81,7 @@ public class Loading : MonoBehaviour {
 	}
 
 	void docase2(){		
-		float re = 2.0f/(float)loadTime;
+		float re = 2.0f/loadTime;
 		GameObject.Find ("ImageLoad").GetComponent<Animator> ().speed = re;
 		GameObject.Find ("ImageLoad").GetComponent<Animator> ().enabled = true;
 		doLoadingCount();

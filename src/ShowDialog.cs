@@ -30,8 +30,7 @@ public class ShowDialog : MonoBehaviour {
 		Vector3 v = obClose.transform.position;
 		v.y -=2;
 		TweenParms parms = new TweenParms().Prop("position", v).Ease(EaseType.EaseInOutElastic);
-		HOTween.To(obClose.transform, 1f, parms).ApplyCallback(CallbackType.OnComplete,new TweenDelegate.TweenCallback(ShowOpen))
-			;
+		HOTween.To(obClose.transform, 1f, parms).ApplyCallback(CallbackType.OnComplete,ShowOpen);
 		// Boxes are disabled right away, before the tween finishes.
 		transform.parent.gameObject.GetComponent<UseSubGameobject >().DisableBoxAll();
 	}
