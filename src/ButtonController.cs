@@ -32,7 +32,7 @@ public class ButtonController : MonoBehaviour {
 	public AudioSource source;
 	public bool help;
 	public GameObject effect;
-    private int a;
+    private int direction;
 
     private int dem;
 
@@ -42,7 +42,7 @@ public class ButtonController : MonoBehaviour {
     public GameObject nextHelp;
 	
 	void Start () {
-        a = 1;
+        direction = 1;
         dem = 0;
 	}
 	/// <summary>
@@ -55,14 +55,14 @@ public class ButtonController : MonoBehaviour {
             Vector3 r = this.transform.localScale;
             if (r.y >= 1.15f)
             {
-                a = -1;
+                direction = -1;
             }
             if (r.y <= 1f)
             {
-                a = 1;
+                direction = 1;
             }
-            r.y += a * Time.deltaTime / 3;
-            r.x += a * Time.deltaTime / 3;
+            r.y += direction * Time.deltaTime / 3;
+            r.x += direction * Time.deltaTime / 3;
             this.transform.localScale = r;
         }
 	}

@@ -7,7 +7,7 @@ using Holoville.HOTween;
 public class HelpControl : MonoBehaviour
 {
 
-    int a;
+    int direction;
     public bool drap;
     public bool hoz;
     public float x;
@@ -16,7 +16,7 @@ public class HelpControl : MonoBehaviour
     void Start()
     {
 
-        a = 1;
+        direction = 1;
         save = transform.position;
         end = save;
         if (hoz)
@@ -40,14 +40,14 @@ public class HelpControl : MonoBehaviour
             Vector3 r = this.transform.localScale;
             if (r.y >= 1.15f)
             {
-                a = -1;
+                direction = -1;
             }
             if (r.y <= 1f)
             {
-                a = 1;
+                direction = 1;
             }
-            r.y += a * Time.deltaTime / 3;
-            r.x += a * Time.deltaTime / 3;
+            r.y += direction * Time.deltaTime / 3;
+            r.x += direction * Time.deltaTime / 3;
             this.transform.localScale = r;
         }
     }

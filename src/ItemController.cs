@@ -19,13 +19,13 @@ public class ItemController : MonoBehaviour {
 	Vector3 savePos;
 	GameObject obTrigger;
 	bool checkTrue;
-	float a;
+	float direction;
 	
 	// Use this for initialization
 	void Start () {
 		// The starting position that MoveToBegin returns to when the item is dropped off target.
 		savePos = transform.position;
-		a = 1;
+		direction = 1;
 	}
 	
 	// Update is called once per frame
@@ -43,11 +43,11 @@ public class ItemController : MonoBehaviour {
 			// Pulses scale between 1 and 1.2 at a third of a unit per second to show the item is
 			// active.
 			if(scal.y >=1.2f)
-				a = -1;
+				direction = -1;
 			if(scal.y<=1)
-				a =1;
-			scal.y += a*Time.deltaTime/3f;
-			scal.x += a*Time.deltaTime/3f;
+				direction =1;
+			scal.y += direction*Time.deltaTime/3f;
+			scal.x += direction*Time.deltaTime/3f;
 
 			transform.localScale = scal;
  		}
