@@ -232,10 +232,9 @@ public class ButtonController : MonoBehaviour {
             nextHelp.SetActive(true);
             nextHelp.SendMessage("IsHelp", SendMessageOptions.DontRequireReceiver);
         }
-        string filePath;
         // The time stamp has second resolution, so two saves within the same second overwrite each
         // other.
-        filePath = "/mnt/sdcard/MothMother Bath Saloner Bath Salon_" + System.DateTime.Now.ToString("HHmmssMMddyyyy") + ".png";
+        string filePath = "/mnt/sdcard/MothMother Bath Saloner Bath Salon_" + System.DateTime.Now.ToString("HHmmssMMddyyyy") + ".png";
         File.WriteAllBytes(filePath, bytes);
         if (obOpen != null)
         {

@@ -14,7 +14,6 @@ public class CloseDialog : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown(){
 		transform.parent.gameObject.SetActive (false);
-		GameObject Controller = GameObject.FindGameObjectWithTag ("OpenOrClose");
-		Controller.GetComponent<UseSubGameobject> ().MoveBegin ();
+		GameObject.FindGameObjectWithTag ("OpenOrClose").GetComponent<UseSubGameobject> ().MoveBegin ();
 	}
 }

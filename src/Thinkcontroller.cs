@@ -61,10 +61,9 @@ public class Thinkcontroller : MonoBehaviour
 			EndGame ();
 			return;
 		}
-		Vector3 end = Vector3.one;
 		// Stored values are 1-based, so subtract 1 for the sprite and item index.
 		item.GetComponent<UseImageControl> ().Show (listHelp [dem] - 1);
-		TweenParms parms = new TweenParms ().Prop ("localScale", end);
+		TweenParms parms = new TweenParms ().Prop ("localScale", Vector3.one);
 		HOTween.To (transform, 1f, parms).ApplyCallback (CallbackType.OnComplete, Waiting);
 	}
 
@@ -75,8 +74,7 @@ public class Thinkcontroller : MonoBehaviour
 
 	void Close ()
 	{
-		Vector3 end = Vector3.zero;
-		TweenParms parms = new TweenParms ().Prop ("localScale", end);
+		TweenParms parms = new TweenParms ().Prop ("localScale", Vector3.zero);
 		HOTween.To (transform, 1f, parms).ApplyCallback (CallbackType.OnComplete, End);
 	}
 
